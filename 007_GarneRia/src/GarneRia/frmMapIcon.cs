@@ -1,0 +1,10 @@
+namespace GarneRia
+{
+    public partial class frmMapIcon : System.Windows.Forms.Form
+    {
+        public frmMapIcon()
+        {
+            InitializeComponent();
+        }
+    }
+}
