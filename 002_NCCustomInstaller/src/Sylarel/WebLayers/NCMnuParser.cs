@@ -55,7 +55,7 @@ namespace Sylarel.WebLayers
                         StreamWriter sw = File.CreateText(_sylarelMnuPath);
                         sw.Close();
                     }
-                    string content = File.ReadAllText(_sylarelMnuPath);
+                    string content = File.ReadAllText(_sylarelMnuPath, Encoding.GetEncoding(1254));
                     // A plain substring test: any occurrence of the title anywhere in the file
                     // skips the append, which keeps repeat installs from adding duplicates.
                     if (content.IndexOf(title) < 0)
@@ -63,8 +63,8 @@ namespace Sylarel.WebLayers
                         if (File.Exists(_sylarelMnuPath))
                         {
                             string lineformat = "\t{0} ({1}) ({2})";
-                            // Both lines are written as Windows-1254 (Turkish), while ReadAllText
-                            // above reads with the default encoding.
+                            // Both lines are written as Windows-1254 (Turkish), the encoding
+                            // ReadAllText above reads with.
                             File.AppendAllText(_sylarelMnuPath, Environment.NewLine + title, Encoding.GetEncoding(1254));
                             File.AppendAllText(_sylarelMnuPath, Environment.NewLine + string.Format(lineformat, command, macro, icon), Encoding.GetEncoding(1254));
                             return true;
