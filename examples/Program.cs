@@ -2,14 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Configuration.Install;
+using System.IO;
+using System.Windows.Forms;
+using GarneRia;
 using JSONUtil;
 using NCCustomInstaller;
+using NCMacro;
+using Sylarel.WebMaps;
 
 namespace Examples
 {
     /// <summary>
     /// Short examples of the libraries, and the host's part for the installer:
-    /// Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR>
+    /// Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR> | mapicon [seconds]
+    /// | convert <x> <y> <source WKT file> <target WKT file>
     /// </summary>
     public class Program
     {
@@ -17,7 +23,7 @@ namespace Examples
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("Usage: Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR>");
+                Console.WriteLine("Usage: Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR> | mapicon [seconds] | convert <x> <y> <source WKT file> <target WKT file>");
                 return 1;
             }
             switch (args[0])
@@ -29,6 +35,13 @@ namespace Examples
                     return 0;
                 case "uninstall":
                     CreateInstaller(args[1]).Uninstall(new Hashtable());
+                    return 0;
+                case "mapicon":
+                    return ShowForm(new frmMapIcon(), args);
+                case "convert":
+                    NCCoor point = new NCCoorClass { x = double.Parse(args[1]), y = double.Parse(args[2]) };
+                    NCServicesManager services = new NCServicesManager(new NCSObj(), new XMLServiceManagerMCClass());
+                    Console.WriteLine(services.NCConvertProjection_Point(point, File.ReadAllText(args[3]), File.ReadAllText(args[4])));
                     return 0;
                 default:
                     Console.WriteLine("Unknown example: " + args[0]);
@@ -48,6 +61,22 @@ namespace Examples
                     Console.WriteLine(member.Key);
                 }
             }
+            return 0;
+        }
+
+        /// <summary>
+        /// Shows a form until it is closed, or for the seconds given after the example's name.
+        /// </summary>
+        private static int ShowForm(Form form, string[] args)
+        {
+            if (args.Length > 1)
+            {
+                Timer timer = new Timer();
+                timer.Interval = int.Parse(args[1]) * 1000;
+                timer.Tick += delegate { form.Close(); };
+                timer.Start();
+            }
+            Application.Run(form);
             return 0;
         }
 
