@@ -1,21 +1,24 @@
+extern alias GarneRia;
 using System;
-using System.Collections.Generic;
 using System.Collections;
+using System.Collections.Generic;
 using System.Configuration.Install;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
-using GarneRia;
+using GarneRia::GarneRia;
 using JSONUtil;
 using NCCustomInstaller;
 using NCMacro;
 using Sylarel.WebMaps;
+using NCServicesManager = GarneRia::Sylarel.WebMaps.NCServicesManager;
 
 namespace Examples
 {
     /// <summary>
     /// Short examples of the libraries, and the host's part for the installer:
     /// Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR> | mapicon [seconds]
-    /// | convert <x> <y> <source WKT file> <target WKT file>
+    /// | convert <x> <y> <source WKT file> <target WKT file> | geocode "<address>" | geocode <lat> <lng> | servers
     /// </summary>
     public class Program
     {
@@ -23,7 +26,7 @@ namespace Examples
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("Usage: Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR> | mapicon [seconds] | convert <x> <y> <source WKT file> <target WKT file>");
+                Console.WriteLine("Usage: Examples.exe json '<json text>' | install <INSTALLDIR> | uninstall <INSTALLDIR> | mapicon [seconds] | convert <x> <y> <source WKT file> <target WKT file> | geocode \"<address>\" | geocode <lat> <lng> | servers");
                 return 1;
             }
             switch (args[0])
@@ -42,6 +45,26 @@ namespace Examples
                     NCCoor point = new NCCoorClass { x = double.Parse(args[1]), y = double.Parse(args[2]) };
                     NCServicesManager services = new NCServicesManager(new NCSObj(), new XMLServiceManagerMCClass());
                     Console.WriteLine(services.NCConvertProjection_Point(point, File.ReadAllText(args[3]), File.ReadAllText(args[4])));
+                    return 0;
+                case "geocode":
+                    foreach (IGeoCoder geocoder in new IGeoCoder[] { new NCGoogleGeoCoder(), new NCGoogleHackGeoCoder() })
+                    {
+                        List<NCGeocodedLocation> locations = args.Length > 2
+                            ? geocoder.LocationToAdress(double.Parse(args[1], CultureInfo.InvariantCulture), double.Parse(args[2], CultureInfo.InvariantCulture))
+                            : geocoder.AdressToLocation(args[1]);
+                        Console.WriteLine(geocoder.GetType().Name + ": " + locations.Count + " found");
+                        foreach (NCGeocodedLocation location in locations)
+                            Console.WriteLine("  " + location.Address + " (" + location.Latitude + ", " + location.Longitude + ") " + location.Source);
+                    }
+                    return 0;
+                case "servers":
+                    ServerCollection servers = INCVirtualBrowser.GetServerList();
+                    foreach (string name in servers.ServersNames())
+                    {
+                        ServerParameter server = servers[name];
+                        Console.WriteLine(name + ": " + server.TemplateName + " Projection=" + server.Projection + " Datum=" + server.Datum +
+                            " Zone=" + server.Zone + " Buffer=" + server.Buffer + " Macro=" + server.MakroPath);
+                    }
                     return 0;
                 default:
                     Console.WriteLine("Unknown example: " + args[0]);

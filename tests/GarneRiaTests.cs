@@ -1,11 +1,12 @@
+extern alias GarneRia;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using GarneRia;
+using GarneRia::GarneRia;
+using GarneRia::Sylarel.Utils;
 using NCMacro;
-using Sylarel.Utils;
-using Sylarel.WebMaps;
+using NCServicesManager = GarneRia::Sylarel.WebMaps.NCServicesManager;
 using Xunit;
 
 namespace Tests

@@ -90,11 +90,6 @@ namespace Sylarel.WebMaps
                             // Drops the first 9 characters of the response before parsing; a
                             // response shorter than that throws and yields null.
                             txt = txt.Substring(9);
-                            System.Web.Script.Serialization.JavaScriptSerializer convertor = new System.Web.Script.Serialization.JavaScriptSerializer();
-                            // A failure of this dictionary deserialization also lands in the catch
-                            // and returns null, even though its result is never used.
-                            System.Collections.Generic.Dictionary<string, string> dic = convertor.Deserialize<System.Collections.Generic.Dictionary<string, string>>(txt);
-
                             JSONObject jsonObj = (JSONObject)JSONSerializer.Deserialize(txt);
                             return jsonObj;
                         }
