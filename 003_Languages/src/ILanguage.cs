@@ -120,6 +120,78 @@ namespace Languages
         {
             get;
         }
+        string Title
+        {
+            get;
+        }
+        string SelectLanguageLink
+        {
+            get;
+        }
+        string NameColumn
+        {
+            get;
+        }
+        string CommentsColumn
+        {
+            get;
+        }
+        string ImportButton
+        {
+            get;
+        }
+        string OptionsButton
+        {
+            get;
+        }
+        string GenerateButton
+        {
+            get;
+        }
+        string AddLanguageButton
+        {
+            get;
+        }
+        string RemoveLanguageButton
+        {
+            get;
+        }
+        string RemoveRowsButton
+        {
+            get;
+        }
+        string TranslateButton
+        {
+            get;
+        }
+        string FromLabel
+        {
+            get;
+        }
+        string PoweredByLabel
+        {
+            get;
+        }
+        string AutoImportCheckBox
+        {
+            get;
+        }
+        string SelectRowsTranslateMessage
+        {
+            get;
+        }
+        string TwoLanguagesTranslateMessage
+        {
+            get;
+        }
+        string NullStringsCommentsMessage
+        {
+            get;
+        }
+        string SelectFolderMessage
+        {
+            get;
+        }
         /// <summary>
         /// Exactly one implementation should return true, since Current.Language falls back to the
         /// first default it finds and stays null if none does.

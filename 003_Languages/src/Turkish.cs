@@ -210,6 +210,132 @@ namespace Languages
                 return ResourceManager.GetString("res_SelectServer", resourceCulture);
             }
         }
+        public string Title
+        {
+            get
+            {
+                return ResourceManager.GetString("Title", resourceCulture);
+            }
+        }
+        public string SelectLanguageLink
+        {
+            get
+            {
+                return ResourceManager.GetString("SelectLanguageLink", resourceCulture);
+            }
+        }
+        public string NameColumn
+        {
+            get
+            {
+                return ResourceManager.GetString("NameColumn", resourceCulture);
+            }
+        }
+        public string CommentsColumn
+        {
+            get
+            {
+                return ResourceManager.GetString("CommentsColumn", resourceCulture);
+            }
+        }
+        public string ImportButton
+        {
+            get
+            {
+                return ResourceManager.GetString("ImportButton", resourceCulture);
+            }
+        }
+        public string OptionsButton
+        {
+            get
+            {
+                return ResourceManager.GetString("OptionsButton", resourceCulture);
+            }
+        }
+        public string GenerateButton
+        {
+            get
+            {
+                return ResourceManager.GetString("GenerateButton", resourceCulture);
+            }
+        }
+        public string AddLanguageButton
+        {
+            get
+            {
+                return ResourceManager.GetString("AddLanguageButton", resourceCulture);
+            }
+        }
+        public string RemoveLanguageButton
+        {
+            get
+            {
+                return ResourceManager.GetString("RemoveLanguageButton", resourceCulture);
+            }
+        }
+        public string RemoveRowsButton
+        {
+            get
+            {
+                return ResourceManager.GetString("RemoveRowsButton", resourceCulture);
+            }
+        }
+        public string TranslateButton
+        {
+            get
+            {
+                return ResourceManager.GetString("TranslateButton", resourceCulture);
+            }
+        }
+        public string FromLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("FromLabel", resourceCulture);
+            }
+        }
+        public string PoweredByLabel
+        {
+            get
+            {
+                return ResourceManager.GetString("PoweredByLabel", resourceCulture);
+            }
+        }
+        public string AutoImportCheckBox
+        {
+            get
+            {
+                return ResourceManager.GetString("AutoImportCheckBox", resourceCulture);
+            }
+        }
+        public string SelectRowsTranslateMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("SelectRowsTranslateMessage", resourceCulture);
+            }
+        }
+        public string TwoLanguagesTranslateMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("TwoLanguagesTranslateMessage", resourceCulture);
+            }
+        }
+        public string NullStringsCommentsMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("NullStringsCommentsMessage", resourceCulture);
+            }
+        }
+        public string SelectFolderMessage
+        {
+            get
+            {
+                return ResourceManager.GetString("SelectFolderMessage", resourceCulture);
+            }
+        }
         public bool IsDefault
         {
             get
