@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
 using Microsoft.Win32;
 using NCMacro;
 using Sylarel.WebMaps;
-using WebServices;
 using Xunit;
 
 namespace Tests
@@ -23,11 +21,8 @@ namespace Tests
         [Fact]
         public void GeocodersAnswerThroughTheProxySettings()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            HttpListener server = WebServer.Start(port);
+            HttpListener server;
+            int port = Helpers.StartWebServices(out server);
             using (RegistryKey key = OnlineMapKey())
             {
                 key.SetValue("ProxyUse", "True");
