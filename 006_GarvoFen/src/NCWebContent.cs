@@ -26,7 +26,7 @@ namespace GarvoFen
 
         private System.ComponentModel.IContainer components = null;
 
-        internal WebContentCommandCollection ToolbasCommands;
+        internal WebContentCommandCollection ToolbasCommands = new WebContentCommandCollection();
 
         private System.Windows.Forms.ToolStrip toolStrip1;
 

@@ -1,5 +1,3 @@
-using GisaraInterOP;
-using NC_UploadDownload.NC_Web;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
