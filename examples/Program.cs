@@ -127,7 +127,7 @@ namespace Examples
             manager.OpenURL("Parcels", new Uri(Path.Combine(pages, "parcels.html")).AbsoluteUri, "MAP:Parcels");
             manager.OpenURL("Report", new Uri(Path.Combine(pages, "report.html")).AbsoluteUri, "DOC:Report");
             manager.AddWebContentCommand("MAP:Parcels", "Query", "/tmp/Makrolar/parsel.njv", "Query parcel", "Type=RunMacroFile;GetId=PARSEL;GetIdTypes=7;GetGML=polygon");
-            manager.AddWebContentCommand("MAP:Parcels", "Report", "report.html", "Open report", "Type=Window;Window=Width=400,Height=300");
+            manager.AddWebContentCommand("MAP:Parcels", "Report", new Uri(Path.Combine(pages, "report.html")).AbsoluteUri, "Open report", "Type=Window;Window=Width=400,Height=300");
             manager.OpenNetContol("Notes", new TextBox { Multiline = true, Text = "A plain .NET control in the container." }, "DOC:Notes", null);
 
             Console.WriteLine("Exists(MAP:Parcels): " + manager.Exists("MAP:Parcels"));

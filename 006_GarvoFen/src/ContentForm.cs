@@ -40,7 +40,6 @@ namespace GarvoFen
             _Tabs.OnItemClick += delegate(object sender, GisaraItem Item) { SetVisible(Item.AppKey); };
             _Tabs.OnActiveItemClick += delegate(object sender, GisaraItem Item) { ShowHide(!Hidden); };
             _Tabs.OnRightClick += new AddonManager.GisaraItemAddedEventHanlder(Tabs_OnRightClick);
-            _ContentPanel.Dock = DockStyle.Fill;
 
             Controls.Add(_ContentPanel);
             Controls.Add(_Tabs);
@@ -53,7 +52,6 @@ namespace GarvoFen
             {
                 _AutoDock = value;
                 _Tabs.AutoDock = value;
-                _Tabs.Dock = value == DockPosition.Right ? DockStyle.Right : DockStyle.Left;
             }
         }
 
@@ -96,6 +94,10 @@ namespace GarvoFen
             int width = Hidden ? TabWidth : _ExpandedWidth;
             int left = Position == DockPosition.Right ? area.Right - width : area.Left;
             Bounds = new Rectangle(left, area.Top, width, area.Height);
+            // The tab strip sizes its own height to its tabs; the content takes the rest of the side.
+            _Tabs.Location = new Point(Position == DockPosition.Right ? width - TabWidth : 0, 0);
+            _Tabs.Anchor = AnchorStyles.Top | (Position == DockPosition.Right ? AnchorStyles.Right : AnchorStyles.Left);
+            _ContentPanel.Bounds = new Rectangle(Position == DockPosition.Right ? 0 : TabWidth, 0, _ExpandedWidth - TabWidth, area.Height);
             _ContentPanel.Visible = !Hidden;
         }
 
