@@ -13,9 +13,8 @@ namespace Tests
 {
     public class GarneRiaTests
     {
-        private const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
-        private const string Utm36N = "PROJCS[\"WGS 84 / UTM zone 36N\"," + Wgs84 + ",PROJECTION[\"Transverse_Mercator\"],PARAMETER[\"latitude_of_origin\",0]," +
-            "PARAMETER[\"central_meridian\",33],PARAMETER[\"scale_factor\",0.9996],PARAMETER[\"false_easting\",500000],PARAMETER[\"false_northing\",0],UNIT[\"metre\",1]]";
+        private const string Wgs84 = Helpers.Wgs84;
+        private static readonly string Utm36N = Helpers.UtmNorth(36, 33);
 
         private readonly NCServicesManager services = new NCServicesManager(new NCSObj(), new XMLServiceManagerMCClass());
 

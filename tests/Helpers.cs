@@ -12,6 +12,15 @@ namespace Tests
 {
     internal static class Helpers
     {
+        public const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
+
+        /// <summary>The WKT of the northern UTM zone with the given central meridian.</summary>
+        public static string UtmNorth(int zone, int centralMeridian)
+        {
+            return "PROJCS[\"WGS 84 / UTM zone " + zone + "N\"," + Wgs84 + ",PROJECTION[\"Transverse_Mercator\"],PARAMETER[\"latitude_of_origin\",0]," +
+                "PARAMETER[\"central_meridian\"," + centralMeridian + "],PARAMETER[\"scale_factor\",0.9996],PARAMETER[\"false_easting\",500000],PARAMETER[\"false_northing\",0],UNIT[\"metre\",1]]";
+        }
+
         /// <summary>Starts the web services stand-in on a free port and returns that port.</summary>
         public static int StartWebServices(out HttpListener server)
         {

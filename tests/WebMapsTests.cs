@@ -9,9 +9,8 @@ namespace Tests
 {
     public class WebMapsTests
     {
-        private const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
-        private const string Utm35N = "PROJCS[\"WGS 84 / UTM zone 35N\"," + Wgs84 + ",PROJECTION[\"Transverse_Mercator\"],PARAMETER[\"latitude_of_origin\",0]," +
-            "PARAMETER[\"central_meridian\",27],PARAMETER[\"scale_factor\",0.9996],PARAMETER[\"false_easting\",500000],PARAMETER[\"false_northing\",0],UNIT[\"metre\",1]]";
+        private const string Wgs84 = Helpers.Wgs84;
+        private static readonly string Utm35N = Helpers.UtmNorth(35, 27);
 
         private static RegistryKey OnlineMapKey()
         {

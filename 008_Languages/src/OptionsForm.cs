@@ -19,23 +19,9 @@ namespace Languages
             grdSettings.Dock = DockStyle.Fill;
             grdSettings.SelectedObject = Properties.Settings.Default;
 
-            Button btnOK = new Button();
-            btnOK.Text = Current.Language.res_btnOK;
-            btnOK.DialogResult = DialogResult.OK;
-            Button btnCancel = new Button();
-            btnCancel.Text = Current.Language.res_btnCancel;
-            btnCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel pnlButtons = new FlowLayoutPanel();
-            pnlButtons.FlowDirection = FlowDirection.RightToLeft;
-            pnlButtons.Dock = DockStyle.Bottom;
-            pnlButtons.Height = 32;
-            pnlButtons.Controls.Add(btnCancel);
-            pnlButtons.Controls.Add(btnOK);
 
             Controls.Add(grdSettings);
-            Controls.Add(pnlButtons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogButtons.Add(this);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -46,24 +46,10 @@ namespace Languages
             lblLanguages.Text = Current.Language.res_Languages;
             lblLanguages.Dock = DockStyle.Top;
 
-            Button btnOK = new Button();
-            btnOK.Text = Current.Language.res_btnOK;
-            btnOK.DialogResult = DialogResult.OK;
-            Button btnCancel = new Button();
-            btnCancel.Text = Current.Language.res_btnCancel;
-            btnCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel pnlButtons = new FlowLayoutPanel();
-            pnlButtons.FlowDirection = FlowDirection.RightToLeft;
-            pnlButtons.Dock = DockStyle.Bottom;
-            pnlButtons.Height = 32;
-            pnlButtons.Controls.Add(btnCancel);
-            pnlButtons.Controls.Add(btnOK);
 
             Controls.Add(lstLanguages);
             Controls.Add(lblLanguages);
-            Controls.Add(pnlButtons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogButtons.Add(this);
         }
 
         /// <summary>
