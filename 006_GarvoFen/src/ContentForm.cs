@@ -19,7 +19,7 @@ namespace GarvoFen
         private object _OwnerObject;
         private DockPosition _AutoDock = DockPosition.Left;
         private bool _Hidden;
-        private int _ExpandedWidth = 360;
+        private const int ExpandedWidth = 360;
         internal bool _Started;
 
         public string FormKey = string.Empty;
@@ -91,13 +91,13 @@ namespace GarvoFen
             Control parent = Control.FromHandle(_ParentHandle);
             if (parent != null)
                 area = parent.ClientRectangle;
-            int width = Hidden ? TabWidth : _ExpandedWidth;
+            int width = Hidden ? TabWidth : ExpandedWidth;
             int left = Position == DockPosition.Right ? area.Right - width : area.Left;
             Bounds = new Rectangle(left, area.Top, width, area.Height);
             // The tab strip sizes its own height to its tabs; the content takes the rest of the side.
             _Tabs.Location = new Point(Position == DockPosition.Right ? width - TabWidth : 0, 0);
             _Tabs.Anchor = AnchorStyles.Top | (Position == DockPosition.Right ? AnchorStyles.Right : AnchorStyles.Left);
-            _ContentPanel.Bounds = new Rectangle(Position == DockPosition.Right ? 0 : TabWidth, 0, _ExpandedWidth - TabWidth, area.Height);
+            _ContentPanel.Bounds = new Rectangle(Position == DockPosition.Right ? 0 : TabWidth, 0, ExpandedWidth - TabWidth, area.Height);
             _ContentPanel.Visible = !Hidden;
         }
 
