@@ -154,7 +154,8 @@ namespace Examples
         private static NCCustomMnuInstaller CreateInstaller(string installDir)
         {
             NCCustomMnuInstaller installer = new NCCustomMnuInstaller();
-            installer.Context = new InstallContext(null, new string[] { "INSTALLDIR=" + installDir });
+            installer.Context = new InstallContext();
+            installer.Context.Parameters["INSTALLDIR"] = installDir;
             return installer;
         }
     }

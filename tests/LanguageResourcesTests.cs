@@ -102,8 +102,12 @@ namespace Tests
             foreach (string file in new[] { "English.resx", "Turkish.resx", "English.cs", "Turkish.cs", "ILanguage.cs", "Current.cs", "AssemblyInfo.cs", "Languages.csproj" })
                 Assert.True(File.Exists(Path.Combine(folder, file)), file);
             Assembly generated = Assembly.Load(File.ReadAllBytes(Path.Combine(folder, "Languages.dll")));
-            object language = generated.GetType("Languages.Current").GetProperty("Language").GetValue(null, null);
-            Assert.Equal("English", language.GetType().Name);
+            Type current = generated.GetType("Languages.Current");
+            Assert.Equal("English", current.GetProperty("Language").GetValue(null, null).GetType().Name);
+            string greetings = "";
+            foreach (object item in (System.Collections.IEnumerable)current.GetMethod("GetLanguages").Invoke(null, null))
+                greetings += item.GetType().Name + ": " + generated.GetType("Languages.ILanguage").GetProperty("Greeting").GetValue(item, null) + "; ";
+            Assert.Equal("English: Hello world; Turkish: Merhaba dünya; ", greetings);
         }
 
         [Fact]

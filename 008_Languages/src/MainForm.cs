@@ -614,7 +614,20 @@ namespace Languages
                             CompilerParameters param = new CompilerParameters(new string[] { "System.dll" }, compilePath);
                             param.WarningLevel = 4;
                             param.TreatWarningsAsErrors = true;
-                            param.EmbeddedResources.AddRange(resxFiles.ToArray());
+                            foreach (string resxFile in resxFiles)
+                            {
+                                // embed each language compiled, under the base name its class reads
+                                string resourcesPath = Path.Combine(Path.GetTempPath(), Properties.Settings.Default.NameSpaceName + "." + Path.GetFileNameWithoutExtension(resxFile) + ".resources");
+                                using (ResXResourceReader resxReader = new ResXResourceReader(resxFile))
+                                using (ResourceWriter resourceWriter = new ResourceWriter(resourcesPath))
+                                {
+                                    foreach (DictionaryEntry entry in resxReader)
+                                    {
+                                        resourceWriter.AddResource((string) entry.Key, entry.Value);
+                                    }
+                                }
+                                param.EmbeddedResources.Add(resourcesPath);
+                            }
                             provider.CompileAssemblyFromFile(param, codeFiles.ToArray());
                         }
                     }
