@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -58,6 +59,11 @@ namespace Tests
             Assert.True(manager.StartFromLoadedCache("MAP:Parcels"));
             Assert.True(manager.Exists("MAP:Parcels"));
             Assert.False(manager.StartFromLoadedCache("DOC:Unknown"));
+
+            Dispose();
+            AddonManager noHost = new AddonManager();
+            noHost.OpenURL("Notes", "file:///tmp/notes.html", "DOC:Notes");
+            Assert.True(noHost.Exists("DOC:Notes"));
         }
 
         [Fact]
@@ -127,6 +133,19 @@ namespace Tests
             clickAt(5);
             Assert.True(form.Hidden);
 
+            // Docked Right, the second tab's title is drawn on the second tab.
+            form.AutoDock = DockPosition.Right;
+            using (Bitmap bitmap = new Bitmap(tabs.Width, 400))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                typeof(LeftPolyLabel).GetMethod("OnPaint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(tabs, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, tabs.Width, 400)) });
+                int first = (int)g.MeasureString("First", tabs.Font).Width + 50;
+                Assert.Contains(Enumerable.Range(first + (tabs.Height - first) / 2, (tabs.Height - first) / 2), y =>
+                    Enumerable.Range(0, tabs.Width).Any(x => bitmap.GetPixel(x, y).GetBrightness() < 0.2));
+            }
+
             form.CloseCurrent();
             Assert.Equal("B:Second", form.Items.CurrentAppKey);
             form.CloseCurrent();
@@ -160,6 +179,12 @@ namespace Tests
             Assert.False(point.SetPolyline());
             Assert.Equal("7:5", point.LitePointList);
             Assert.Contains("<Point><coordinates>5,7</coordinates></Point>", point.GML);
+
+            sylarel.Polygons.Enqueue(new NCPlineClass(1, 2));
+            SylarelInteraction.SelectSylarelObjResult single = interaction.DrawInSylarel(null, null);
+            Assert.True(single.isPoint);
+            Assert.Equal("2:1", single.LitePointList);
+            Assert.Contains("<Point><coordinates>2,1</coordinates></Point>", single.GML);
 
             Assert.False(interaction.SelectPoint(null).IsReady);
         }

@@ -111,10 +111,11 @@ namespace GarvoFen
                         {
                             Handle = GetSylarelMDIHandleFromInt(((NCSObj)Sylarel).AppHandle());
                         }
-                        else
+                        else if (Sylarel != null)
                         {
                             // When not hosted by an NCSObj, Sylarel is expected to be an
-                            // AddonManager. Any other type throws an InvalidCastException here.
+                            // AddonManager. Any other type throws an InvalidCastException here; a
+                            // null host keeps the zero handle, as its key "0" does.
                             Handle = ((AddonManager)Sylarel)._TempAppPtr;
                         }
                     }

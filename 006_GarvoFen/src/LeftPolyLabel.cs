@@ -67,15 +67,17 @@ namespace GarvoFen
         protected GisaraItem ContainPoint(Point p)
         {
             int h = 0;
-            Graphics g = CreateGraphics();
-            foreach (var item in GisaraContentItems.Values)
+            using (Graphics g = CreateGraphics())
             {
-                int itemheight = (int) g.MeasureString(item.Title, Font).Width + AddHeight;
-                int ch = h;
-                h += itemheight;
-                var rec = new Rectangle(0, ch, Width, itemheight);
-                if (rec.Contains(p))
-                    return item;
+                foreach (var item in GisaraContentItems.Values)
+                {
+                    int itemheight = (int) g.MeasureString(item.Title, Font).Width + AddHeight;
+                    int ch = h;
+                    h += itemheight;
+                    var rec = new Rectangle(0, ch, Width, itemheight);
+                    if (rec.Contains(p))
+                        return item;
+                }
             }
             return null;
         }
@@ -108,9 +110,11 @@ namespace GarvoFen
             }
 
             g.FillPolygon(pgb, pts, FillMode.Alternate);
+            pgb.Dispose();
 
             // After the rotation the x axis runs along the control's length, so the tab's start
-            // offset goes into x.
+            // offset goes into x. Docked Right, x runs up from the translation, so that starts
+            // past the tab's end by the same offset.
             var rec = new Rectangle(ch, 2, itemheight - AddHeight/3, DisplayRectangle.Width);
 
             StringFormat sf = new StringFormat();
@@ -124,11 +128,13 @@ namespace GarvoFen
                     g.RotateTransform(90);
                     break;
                 case DockPosition.Right:
-                    g.TranslateTransform(0, totalheight);
+                    g.TranslateTransform(0, ch + totalheight);
                     g.RotateTransform(-90);
                     break;
             }
-            g.DrawString(item.Title, Font, new SolidBrush(ForeColor), rec, sf);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+                g.DrawString(item.Title, Font, brush, rec, sf);
+            sf.Dispose();
             // Later tabs and later drawing expect untransformed coordinates.
             g.ResetTransform();
         }
@@ -220,9 +226,11 @@ namespace GarvoFen
         /// </summary>
         public void PaintNow()
         {
-            Graphics g = CreateGraphics();
-            g.Clear(BackColor);
-            paintNowTest(g);
+            using (Graphics g = CreateGraphics())
+            {
+                g.Clear(BackColor);
+                paintNowTest(g);
+            }
         }
 
         /// <summary>

@@ -33,6 +33,11 @@ namespace GarvoFen
         private System.Windows.Forms.ToolStripContainer toolStripContainer1;
 
         private System.Windows.Forms.WebBrowser webBrowser1;
+
+        /// <summary>
+        /// The URL that the host opened in this content; only pages from its site may call CreateObject.
+        /// </summary>
+        private Uri OpenedUri = null;
         #endregion;
 
         #region Properties
@@ -248,12 +253,16 @@ namespace GarvoFen
         #region WebContent Interface
 
         /// <summary>
-        /// Create Object from Progid
+        /// Create Object from Progid, for a page from the site that the host opened
         /// </summary>
         /// <param name="ObjectName">ProgId of the Object</param>
         /// <returns>Created Object</returns>
         public object CreateObject(string ObjectName)
         {
+            if (OpenedUri == null || webBrowser1.Url == null || Uri.Compare(webBrowser1.Url, OpenedUri, UriComponents.SchemeAndServer, UriFormat.UriEscaped, StringComparison.OrdinalIgnoreCase) != 0)
+            {
+                throw new UnauthorizedAccessException(ObjectName);
+            }
             return Activator.CreateInstance(Type.GetTypeFromProgID(ObjectName));
         }
 
@@ -363,7 +372,7 @@ namespace GarvoFen
                 {
                     ww.Height = Convert.ToInt32(parser["Height"].Replace("px", ""));
                 }
-                if (parser["Resizable "] != null && (parser["Resizable "] == "0" || parser["Resizable "] == "no"))
+                if (parser["Resizable"] != null && (parser["Resizable"] == "0" || parser["Resizable"] == "no"))
                 {
                     ww.FormBorderStyle = FormBorderStyle.Fixed3D;
                 }
@@ -493,7 +502,8 @@ namespace GarvoFen
                     }
                     else
                     {
-                        this.webBrowser1.Url = new Uri(URL);
+                        OpenedUri = new Uri(URL);
+                        this.webBrowser1.Url = OpenedUri;
                     }
                 }
                 catch (Exception ex)

@@ -170,19 +170,20 @@ namespace GarvoFen
         /// <summary>
         /// Builds "y:x" pairs joined by "|". A last vertex that repeats the first is dropped;
         /// ForClosed then adds the first vertex once at the end. For (1,2),(3,4),(1,2): closed
-        /// gives "2:1|4:3|2:1", open gives "2:1|4:3". Zero vertices gives "".
+        /// gives "2:1|4:3|2:1", open gives "2:1|4:3". Zero vertices gives "", one gives its pair.
         /// </summary>
         public string GetPolyPointList(NCMacro.NCPline polyline, bool ForClosed)
         {
             string s = string.Empty;
             for (int i = 0; i < polyline.num; i++)
             {
-                if (!((i == polyline.num - 1) && polyline.get_Cor(0).x == polyline.get_Cor(i).x && polyline.get_Cor(0).y == polyline.get_Cor(i).y))
+                if (!((i == polyline.num - 1) && i > 0 && polyline.get_Cor(0).x == polyline.get_Cor(i).x && polyline.get_Cor(0).y == polyline.get_Cor(i).y))
                     s += (s != string.Empty ? "|" : "") + polyline.get_Cor(i).y + ":" + polyline.get_Cor(i).x; //Buranın X-Y şıralaması ters geliyor. GML bu şekilde tanımlanmış bu yüzden ters okuyor.
 
             }
-            // The num check keeps get_Cor(0) from being read on an empty polyline.
-            if (ForClosed && polyline.num > 0)
+            // The num check keeps get_Cor(0) from being read on an empty polyline, and a lone
+            // vertex from being repeated.
+            if (ForClosed && polyline.num > 1)
                 s += (s != string.Empty ? "|" : "") + polyline.get_Cor(0).y + ":" + polyline.get_Cor(0).x;
 
             string SonucDeger = s;
