@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using JSONUtil;
 using Xunit;
 
@@ -30,12 +31,38 @@ namespace Tests
         [Fact]
         public void EscapedQuotesStayInsideStrings()
         {
-            string text = "{\"say\":\"a \\\"b\\\" c\"}";
+            string text = "{\"say\":\"a \\\"b\\\" c\\n\\\\\"}";
 
             JSONObject document = (JSONObject)JSONSerializer.Deserialize(text);
 
-            Assert.Equal("a \\\"b\\\" c", document["say"]);
+            Assert.Equal("a \"b\" c\n\\", document["say"]);
             Assert.Equal(text, JSONSerializer.Serialize(document));
+            Assert.Equal("\u00e7", ((JSONObject)JSONSerializer.Deserialize("{\"c\":\"\\u00e7\"}"))["c"]);
+
+            JSONObject made = new JSONObject();
+            made.Members.Add(new KeyValuePair<string, object>("k\"1", "a\\b\r\n"));
+            Assert.Equal(made.Members, ((JSONObject)JSONSerializer.Deserialize(JSONSerializer.Serialize(made))).Members);
+        }
+
+        [Fact]
+        public void PrettyPrintedLiteralsAndNumbersKeepTheirTypesInAnyCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                JSONObject document = (JSONObject)JSONSerializer.Deserialize("{\n  \"on\": true\n, \"none\": null }");
+                Assert.Equal(true, document["on"]);
+                Assert.Null(document["none"]);
+
+                document = (JSONObject)JSONSerializer.Deserialize("{\"pi\":3.14159265358979, \"scale\":1.5}");
+                Assert.Equal(3.14159265358979, document["pi"]);
+                Assert.Equal("{\"pi\":3.14159265358979, \"scale\":1.5}", JSONSerializer.Serialize(document));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -50,8 +51,8 @@ namespace JSONUtil
                
                 isFirst = false;
                 sb.Append('"');
-                // Keys are written as-is between quotes, with no escaping added.
-                sb.Append(nvPair.Key);
+                // Keys are escaped as string values are.
+                AppendEscaped(nvPair.Key, sb);
                 sb.Append('"');
                 sb.Append(':');
 
@@ -77,8 +78,8 @@ namespace JSONUtil
             }
             else if (obj is string || obj is DateTime)
             {
-                // Strings keep any backslashes that ReadUntil preserved, so escapes read in are
-                // written back unchanged; DateTime uses the current culture's ToString format.
+                // Strings are written with their escapes, which ReadUntil decodes again; DateTime
+                // uses the current culture's ToString format.
                 AppendWrappedWithDoubleQuotes(obj.ToString(), sb);
             }
             else if (obj is JSONObject)
@@ -91,9 +92,9 @@ namespace JSONUtil
             }
             else
             {
-                // Numbers use ToString with the current culture, so a comma decimal separator
-                // would yield invalid JSON.
-                sb.Append(obj); //just append numbers and rest
+                // Numbers use the invariant culture, so a comma decimal separator never reaches the
+                // JSON.
+                sb.Append(Convert.ToString(obj, CultureInfo.InvariantCulture)); //just append numbers and rest
             }
             return sb.ToString();
         }
@@ -189,14 +190,13 @@ namespace JSONUtil
                 }
                 else
                 {
-                    // Whitespace before a terminator is kept, so "1 ," yields "1 ", which
-                    // int.TryParse still accepts.
+                    // Whitespace before a terminator is trimmed below, so "true ," yields true.
                     valuesb.Append(terminatorChar);
                 }
             }
 
             //try converting the value to what is expected to be
-            String strRead = valuesb.ToString();
+            String strRead = valuesb.ToString().Trim();
 
             if (string.Equals(strRead, "null"))
                 return null;
@@ -208,8 +208,8 @@ namespace JSONUtil
                 return false;
 
             int intRead;
-            // Tries narrowest first: 5 gives an int, 3000000000 gives a long, and 1.5 gives a
-            // float before double is tried.
+            // Tries narrowest first: 5 gives an int, 3000000000 gives a long, 1.5 gives a float,
+            // and a number that a float cannot hold, such as 3.14159265358979, gives a double.
             if (int.TryParse(strRead, out intRead))
                 return intRead;
 
@@ -218,11 +218,13 @@ namespace JSONUtil
                 return longRead;
 
             float floatRead;
-            if (float.TryParse(strRead, out floatRead))
+            double doubleRead;
+            NumberStyles numberStyles = NumberStyles.Float | NumberStyles.AllowThousands;
+            if (float.TryParse(strRead, numberStyles, CultureInfo.InvariantCulture, out floatRead)
+                && double.Parse(floatRead.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture) == double.Parse(strRead, numberStyles, CultureInfo.InvariantCulture))
                 return floatRead;
 
-            double doubleRead;
-            if (double.TryParse(strRead, out doubleRead))
+            if (double.TryParse(strRead, numberStyles, CultureInfo.InvariantCulture, out doubleRead))
                 return doubleRead;
 
             DateTime dateRead;
@@ -260,8 +262,34 @@ namespace JSONUtil
         private static void AppendWrappedWithDoubleQuotes(string val, StringBuilder sb)
         {
             sb.Append('"');
-            sb.Append(val);
+            AppendEscaped(val, sb);
             sb.Append('"');
+        }
+
+        /// <summary>
+        /// Appends the text with JSON's escapes for quotes, backslashes and control characters.
+        /// </summary>
+        private static void AppendEscaped(string val, StringBuilder sb)
+        {
+            foreach (Char c in val)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    case '\b': sb.Append("\\b"); break;
+                    case '\f': sb.Append("\\f"); break;
+                    default:
+                        if (c < ' ')
+                            sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else
+                            sb.Append(c);
+                        break;
+                }
+            }
         }
 
         private static void ThrowUnexpectedTokenException(int startPosition, JSONTextReader jsonReader, Char expectedChar)

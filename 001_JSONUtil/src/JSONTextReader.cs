@@ -145,17 +145,29 @@ namespace JSONUtil
             // reads until the character to read till.
             while ((charRead = Read()) != EmptyChar)
             {
-                // A backslash is kept in the output and only marks the next character as escaped,
-                // so \" does not end the string and \\ does not escape what follows it.
+                // A backslash marks the next character as escaped, so \" does not end the string
+                // and \\ does not escape what follows it; the escape is decoded into its character.
                 if (charRead == '\\' && !escaped)
                 {
                     escaped = true;
-                    sb.Append(charRead);
                     continue;
                 }
                 
                 if (!escaped && charRead == charToReadTill)
                     break;
+
+                if (escaped)
+                {
+                    switch (charRead)
+                    {
+                        case 'n': charRead = '\n'; break;
+                        case 'r': charRead = '\r'; break;
+                        case 't': charRead = '\t'; break;
+                        case 'b': charRead = '\b'; break;
+                        case 'f': charRead = '\f'; break;
+                        case 'u': charRead = (Char)Convert.ToInt32(new String(new Char[] { Read(), Read(), Read(), Read() }), 16); break;
+                    }
+                }
 
                 escaped = false;
                 sb.Append(charRead);
