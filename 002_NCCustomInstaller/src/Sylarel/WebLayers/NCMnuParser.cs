@@ -99,8 +99,9 @@ namespace Sylarel.WebLayers
 
             string tempFile = Path.GetTempFileName();
 
-            using (var sr = new StreamReader(_sylarelMnuPath))
-            using (var sw = new StreamWriter(File.OpenWrite(tempFile)))
+            // Read and written as Windows-1254, the encoding AppendMnuFile writes.
+            using (var sr = new StreamReader(_sylarelMnuPath, Encoding.GetEncoding(1254)))
+            using (var sw = new StreamWriter(File.OpenWrite(tempFile), Encoding.GetEncoding(1254)))
             {
 
                 for (int i = 0; !sr.EndOfStream; i++)
