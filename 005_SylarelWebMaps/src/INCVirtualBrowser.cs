@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using Microsoft.Win32;
 using Sylarel.Utils;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sylarel.WebMaps
 {
@@ -138,12 +139,13 @@ namespace Sylarel.WebMaps
             bmpResized.Dispose();
             bmp.Dispose();
             
+            // The page gives its bounds with dot decimals, whatever the culture.
             string[] coors = _browser.Document.InvokeScript("getBounds").ToString().Split("|".ToCharArray());
             _currentBounds = new double[4] {
-                    Convert.ToDouble(coors[0]),
-                    Convert.ToDouble(coors[1]),
-                    Convert.ToDouble(coors[2]),
-                    Convert.ToDouble(coors[3])
+                    Convert.ToDouble(coors[0], CultureInfo.InvariantCulture),
+                    Convert.ToDouble(coors[1], CultureInfo.InvariantCulture),
+                    Convert.ToDouble(coors[2], CultureInfo.InvariantCulture),
+                    Convert.ToDouble(coors[3], CultureInfo.InvariantCulture)
                     };
             // The registry offset is applied to the bounds after the image is saved but before
             // they are written into the .dre.
@@ -327,23 +329,26 @@ namespace Sylarel.WebMaps
             return drePath;
         }
         /// <summary>
-        /// The format is applied to the string, not a number, so the value comes out as plain
-        /// ToString text, without 15 fixed decimals.
+        /// Writes the number with 15 fixed decimals and a dot, whatever the culture.
         /// </summary>
         private static string f_e(object s)
         {
-            string Ds0 = string.Format("{0:0.000000000000000}", s.ToString());
+            string Ds0 = string.Format(CultureInfo.InvariantCulture, "{0:0.000000000000000}", s);
             return Ds0;
         }
 
 
         /// <summary>
         /// Blocks while pumping the message loop; returns an empty string as soon as the nwcllx
-        /// parameter no longer matches this request, so a newer request supersedes it.
+        /// parameter no longer matches this request, so a newer request supersedes it, or when no
+        /// image was saved in 100 seconds.
         /// </summary>
         public string GetMap(double cllx, double clly, double curx, double cury,NCParameter param)
         {
-            _browser.Navigate(string.Format(UrlPattern, cllx, clly, curx, cury));
+            // Each call waits for its own page and image.
+            _documentLoaded = false;
+            _imageSaved = false;
+            _browser.Navigate(string.Format(CultureInfo.InvariantCulture, UrlPattern, cllx, clly, curx, cury));
             // No timeout here; a page that never finishes loading waits for ever unless cllx
             // changes.
             while (!_documentLoaded)
@@ -352,8 +357,6 @@ namespace Sylarel.WebMaps
                     return string.Empty;
                 System.Windows.Forms.Application.DoEvents();
             }
-            // The flags are never reset, so a second call on the same instance does not wait for a
-            // new page or image.
             _documentLoaded = true;
             DateTime startTime = DateTime.Now;
             TimeSpan passedTime;
@@ -363,9 +366,8 @@ namespace Sylarel.WebMaps
                     return string.Empty;
                 System.Windows.Forms.Application.DoEvents();
                 passedTime = DateTime.Now - startTime;
-                // After 100 seconds the wait ends and the .dre path is returned even if no new
-                // image was saved.
-                if (passedTime.TotalSeconds >= 100) _imageSaved = true;
+                // After 100 seconds the wait ends with an empty string, as no new image was saved.
+                if (passedTime.TotalSeconds >= 100) return string.Empty;
             }
             if (CllxChanged(param, cllx))
                 return string.Empty;
@@ -431,12 +433,12 @@ namespace Sylarel.WebMaps
         public int Width
         {
             get { return _width; }
-            set { _width = value; }
+            set { _width = value; _browser.Width = value; }
         }
         public int Height
         {
             get { return _height; }
-            set { _height = value; }
+            set { _height = value; _browser.Height = value; }
         }
         public double Buffer
         {

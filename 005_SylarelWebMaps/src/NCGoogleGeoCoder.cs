@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -46,8 +47,8 @@ namespace Sylarel.WebMaps
                     // longitude, latitude order; index 0 is therefore longitude.
                     pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
                     pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
-                    // double.Parse uses the current culture, so a comma-decimal locale can misread
-                    // the service's dot-decimal numbers.
+                    // The JSON reader gives a number; ToString and double.Parse both use the current
+                    // culture, so they agree.
                     double lng = double.Parse(((JSONArray)pair.Value).Items[0].ToString());
 
                     pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
@@ -74,9 +75,9 @@ namespace Sylarel.WebMaps
             try
             {
                 // Coordinates go in as "lat,lng" rounded to 6 decimals, e.g. 41.0082376 and
-                // 28.9783589 become "41.008238,28.978359"; numbers are formatted with the current
-                // culture.
-                string url = string.Format(_geocoder, Math.Round(lt, 6)+","+Math.Round(ln,6), _apiKey);
+                // 28.9783589 become "41.008238,28.978359"; numbers are formatted with dot decimals
+                // in any culture.
+                string url = string.Format(_geocoder, Math.Round(lt, 6).ToString(CultureInfo.InvariantCulture)+","+Math.Round(ln,6).ToString(CultureInfo.InvariantCulture), _apiKey);
                 JSONObject json = FetchData(url);
                 KeyValuePair<string, object> pair;
                
@@ -106,8 +107,8 @@ namespace Sylarel.WebMaps
         }
 
         /// <summary>
-        /// Returns null on any failure, including proxy or HTTP errors; callers hit that null when
-        /// they read Members.
+        /// Returns null on any failure, including proxy or HTTP errors, after logging it; callers
+        /// hit that null when they read Members.
         /// </summary>
         private JSONObject FetchData(string url)
         {
@@ -138,6 +139,7 @@ namespace Sylarel.WebMaps
             }
             catch (Exception ex)
             {
+                AldeNo.Log(ToString(), ex.Message + ex.StackTrace);
                 return null;
             }
         }

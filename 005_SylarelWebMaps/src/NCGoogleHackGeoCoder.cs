@@ -99,6 +99,7 @@ namespace Sylarel.WebMaps
             }
             catch (Exception ex)
             {
+                AldeNo.Log(ToString(), ex.Message + ex.StackTrace);
                 return null;
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Sylarel.WebMaps;
 using NCMacro;
 using System.Xml;
@@ -45,11 +46,11 @@ namespace Sylarel.WebMaps
         {
             string inWkt = inProj.GetAsWKT();
             string outWkt = outProj.GetAsWKT();
-            // Each corner comes back as "x,y"; index 0 is x and index 1 is y.
+            // Each corner comes back as "x,y" with dot decimals; index 0 is x and index 1 is y.
             string[] cll=NCConvertProjection_Point(w.cll, inWkt, outWkt).Split(",".ToCharArray());
             string[] cur = NCConvertProjection_Point(w.cur, inWkt, outWkt).Split(",".ToCharArray());
 
-            return _nc.newworld(double.Parse(cll[0]), double.Parse(cll[1]), double.Parse(cur[0]), double.Parse(cur[1]));
+            return _nc.newworld(double.Parse(cll[0], CultureInfo.InvariantCulture), double.Parse(cll[1], CultureInfo.InvariantCulture), double.Parse(cur[0], CultureInfo.InvariantCulture), double.Parse(cur[1], CultureInfo.InvariantCulture));
         }
     }
 }
