@@ -111,6 +111,32 @@ namespace Tests
         }
 
         [Fact]
+        public void GenerateShowsCompileErrorsAndEnablesTheFormAfterAFailure()
+        {
+            ImportTwoLanguages();
+            Settings.Default.Compile = true;
+            Settings.Default.NameSpaceName = "My Strings";
+            typeof(MainForm).GetField("lastOutputPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, folder);
+            Form message = null;
+            Helpers.WhenDialogShows(dialog =>
+            {
+                Helpers.WhenDialogShows(shown => { message = shown; shown.Close(); });
+                dialog.AcceptButton.PerformClick();
+            });
+
+            Call("btnGenerate_Click", form, EventArgs.Empty);
+
+            Assert.NotNull(message);
+            Assert.False(File.Exists(Path.Combine(folder, "Languages.dll")));
+            Assert.True(Field<TableLayoutPanel>("tlpMain").Enabled);
+
+            typeof(MainForm).GetField("lastOutputPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Path.Combine(folder, "missing"));
+            Helpers.WhenDialogShows(dialog => dialog.AcceptButton.PerformClick());
+            Assert.Throws<TargetInvocationException>(() => Call("btnGenerate_Click", form, EventArgs.Empty));
+            Assert.True(Field<TableLayoutPanel>("tlpMain").Enabled);
+        }
+
+        [Fact]
         public void TranslateFillsTheOtherColumnAndStopsAtAnUnsupportedLanguage()
         {
             HttpListener server;

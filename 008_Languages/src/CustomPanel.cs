@@ -16,13 +16,16 @@ namespace Languages
             base.OnPaint(e);
             // The fill uses the full client rectangle, so the gradient runs horizontally from the
             // system control color on the left to white on the right.
-            LinearGradientBrush brush1 = new LinearGradientBrush(this.ClientRectangle, SystemColors.Control, Color.White, LinearGradientMode.Horizontal);
-            e.Graphics.FillPath(brush1, RoundCorners(this.ClientRectangle, 5));
+            using (LinearGradientBrush brush1 = new LinearGradientBrush(this.ClientRectangle, SystemColors.Control, Color.White, LinearGradientMode.Horizontal))
+            using (GraphicsPath fill = RoundCorners(this.ClientRectangle, 5))
+                e.Graphics.FillPath(brush1, fill);
             Rectangle rect1 = this.ClientRectangle;
             // Width and height shrink by one because a one-pixel pen drawn on the full rectangle
             // would put the right and bottom edges just outside the client area.
             rect1 = new Rectangle(rect1.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            e.Graphics.DrawPath(new Pen(SystemColors.ActiveBorder), RoundCorners(rect1, 5));
+            using (Pen pen = new Pen(SystemColors.ActiveBorder))
+            using (GraphicsPath border = RoundCorners(rect1, 5))
+                e.Graphics.DrawPath(pen, border);
         }
 
         /// <summary>
