@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using JSONUtil;
 using Xunit;
 
@@ -47,9 +46,7 @@ namespace Tests
         [Fact]
         public void PrettyPrintedLiteralsAndNumbersKeepTheirTypesInAnyCulture()
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
-            try
+            Helpers.InCulture("tr-TR", () =>
             {
                 JSONObject document = (JSONObject)JSONSerializer.Deserialize("{\n  \"on\": true\n, \"none\": null }");
                 Assert.Equal(true, document["on"]);
@@ -58,11 +55,7 @@ namespace Tests
                 document = (JSONObject)JSONSerializer.Deserialize("{\"pi\":3.14159265358979, \"scale\":1.5}");
                 Assert.Equal(3.14159265358979, document["pi"]);
                 Assert.Equal("{\"pi\":3.14159265358979, \"scale\":1.5}", JSONSerializer.Serialize(document));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]

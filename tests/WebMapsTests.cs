@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Net;
 using Microsoft.Win32;
 using NCMacro;
@@ -29,7 +28,6 @@ namespace Tests
                 key.SetValue("ProxyHost", "127.0.0.1");
                 key.SetValue("ProxyPort", port.ToString());
             }
-            CultureInfo culture = CultureInfo.CurrentCulture;
             try
             {
                 List<NCGeocodedLocation> found = new NCGoogleGeoCoder().AdressToLocation("İzmir");
@@ -40,8 +38,7 @@ namespace Tests
 
                 List<NCGeocodedLocation> nearest = new NCGoogleGeoCoder().LocationToAdress(41.1, 29.1);
                 Assert.Equal("İstanbul, Türkiye", Assert.Single(nearest).Address);
-                CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
-                Assert.Equal("İstanbul, Türkiye", Assert.Single(new NCGoogleGeoCoder().LocationToAdress(41.1, 29.1)).Address);
+                Helpers.InCulture("tr-TR", () => Assert.Equal("İstanbul, Türkiye", Assert.Single(new NCGoogleGeoCoder().LocationToAdress(41.1, 29.1)).Address));
 
                 NCGeocodedLocation hack = Assert.Single(new NCGoogleHackGeoCoder().AdressToLocation("İzmir"));
                 Assert.Equal(found[0].Address, hack.Address);
@@ -52,7 +49,6 @@ namespace Tests
             }
             finally
             {
-                CultureInfo.CurrentCulture = culture;
                 using (RegistryKey key = OnlineMapKey())
                     key.DeleteValue("ProxyUse");
                 server.Close();
@@ -116,11 +112,9 @@ namespace Tests
         public void ServicesManagerConvertsAPoint()
         {
             NCServicesManager services = new NCServicesManager(new NCSObj(), new XMLServiceManagerMCClass());
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+            NCWorldType world = null;
 
-            NCWorldType world = services.NCConvertProjection_World(new NCWorldType(27, 0, 27, 40), new SylarelProjection(Wgs84), new SylarelProjection(Utm35N));
-            CultureInfo.CurrentCulture = culture;
+            Helpers.InCulture("tr-TR", () => world = services.NCConvertProjection_World(new NCWorldType(27, 0, 27, 40), new SylarelProjection(Wgs84), new SylarelProjection(Utm35N)));
 
             Assert.Equal(500000, world.cll.x, 3);
             Assert.Equal(0, world.cll.y, 3);

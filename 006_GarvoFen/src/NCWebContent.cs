@@ -35,7 +35,8 @@ namespace GarvoFen
         private System.Windows.Forms.WebBrowser webBrowser1;
 
         /// <summary>
-        /// The URL that the host opened in this content; only pages from its site may call CreateObject.
+        /// The URL that the host opened in this content; only pages from its site may call
+        /// CreateObject.
         /// </summary>
         private Uri OpenedUri = null;
         #endregion;

@@ -653,7 +653,8 @@ namespace Languages
         }
 
         /// <summary>
-        /// Shows the compiler's errors; returns true when there were any, as no assembly was built then.
+        /// Shows the compiler's errors; returns true when there were any, as no assembly was built
+        /// then.
         /// </summary>
         private bool ShowCompilerErrors(CompilerResults results)
         {
