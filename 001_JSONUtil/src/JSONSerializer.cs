@@ -177,8 +177,7 @@ namespace JSONUtil
                 // it are dropped.
                 if( terminatorChar == '"') //it maybe a string
                 {
-                    String read = jsonreader.ReadUntil('"');
-                    return read;
+                    return jsonreader.ReadUntil('"');
                 }
 
                 // The terminator is left unread so the enclosing object or array loop sees it. A

@@ -120,23 +120,21 @@ namespace Sylarel.WebMaps
             
             Bitmap bmp = new Bitmap(_browser.Width, _browser.Height);
             _browser.DrawToBitmap(bmp, new Rectangle(0, 0, _browser.Width, _browser.Height));
-            Image bmpResized = bmp;
             if(_extension=="jpg")
             {
-                bmpResized.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Jpeg);
+                bmp.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Jpeg);
             }
             else if (_extension == "png")
             {
-                bmpResized.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Png);
+                bmp.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Png);
             }
             else
             {
                 // Any extension other than jpg or png is forced to tif, so the .dre points to the
                 // file actually written.
                 _extension = "tif";
-                bmpResized.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Tiff);
+                bmp.Save(_tempFolder + _fileName + "." + _extension, ImageFormat.Tiff);
             }
-            bmpResized.Dispose();
             bmp.Dispose();
             
             // The page gives its bounds with dot decimals, whatever the culture.
@@ -333,8 +331,7 @@ namespace Sylarel.WebMaps
         /// </summary>
         private static string f_e(object s)
         {
-            string Ds0 = string.Format(CultureInfo.InvariantCulture, "{0:0.000000000000000}", s);
-            return Ds0;
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.000000000000000}", s);
         }
 
 

@@ -36,23 +36,23 @@ namespace Sylarel.WebMaps
                 // Placemarks are located by member position, not by name; the third member of the
                 // response must be the placemark array, so a reordered or trimmed response lands
                 // in the catch.
-                pair = ((List<KeyValuePair<string, object>>)json.Members)[2];
+                pair = json.Members[2];
                 foreach (JSONObject placemark in ((JSONArray)pair.Value).Items)
                 {
                     // The second placemark member is taken as the formatted address.
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[1];
+                    pair = placemark.Members[1];
                     string adrs = pair.Value.ToString();
 
                     // The fifth member is an object whose first member is the coordinate array, in
                     // longitude, latitude order; index 0 is therefore longitude.
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     // The JSON reader gives a number; ToString and double.Parse both use the current
                     // culture, so they agree.
                     double lng = double.Parse(((JSONArray)pair.Value).Items[0].ToString());
 
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     double lat = double.Parse(((JSONArray)pair.Value).Items[1].ToString());
                     // The constructor takes latitude before longitude, the reverse of the order in
                     // the response.
@@ -82,18 +82,18 @@ namespace Sylarel.WebMaps
                 KeyValuePair<string, object> pair;
                
                 // Reverse lookup reads the same positional structure as the forward lookup.
-                pair = ((List<KeyValuePair<string, object>>)json.Members)[2];
+                pair = json.Members[2];
                 foreach (JSONObject placemark in ((JSONArray)pair.Value).Items)
                 {
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[1];
+                    pair = placemark.Members[1];
                     string adrs = pair.Value.ToString();
 
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     double lng = double.Parse(((JSONArray)pair.Value).Items[0].ToString());
 
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     double lat = double.Parse(((JSONArray)pair.Value).Items[1].ToString());
                     results.Add(new NCGeocodedLocation(adrs, lat, lng, "google", ImageResource, ProjectionString));
                 }
@@ -130,8 +130,7 @@ namespace Sylarel.WebMaps
                         using (TextReader tr = new StreamReader(stream))
                         {
                             string txt = tr.ReadToEnd();
-                            JSONObject jsonObj = (JSONObject)JSONSerializer.Deserialize(txt);
-                            return jsonObj;
+                            return (JSONObject)JSONSerializer.Deserialize(txt);
                         }
                     }
                 }

@@ -34,18 +34,18 @@ namespace Sylarel.WebMaps
                 JSONObject json = FetchData(url);
                 KeyValuePair<string, object> pair;
 
-                pair = ((List<KeyValuePair<string, object>>)json.Members)[2];
+                pair = json.Members[2];
                 foreach (JSONObject placemark in ((JSONArray)pair.Value).Items)
                 {
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[1];
+                    pair = placemark.Members[1];
                     string adrs = pair.Value.ToString();
 
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     double lng = double.Parse(((JSONArray)pair.Value).Items[0].ToString());
 
-                    pair = ((List<KeyValuePair<string, object>>)placemark.Members)[4];
-                    pair = ((List<KeyValuePair<string, object>>)((JSONObject)pair.Value).Members)[0];
+                    pair = placemark.Members[4];
+                    pair = ((JSONObject)pair.Value).Members[0];
                     double lat = double.Parse(((JSONArray)pair.Value).Items[1].ToString());
                     results.Add(new NCGeocodedLocation(adrs, lat, lng, "google", ImageResource, ProjectionString));
                 }
@@ -90,8 +90,7 @@ namespace Sylarel.WebMaps
                             // Drops the first 9 characters of the response before parsing; a
                             // response shorter than that throws and yields null.
                             txt = txt.Substring(9);
-                            JSONObject jsonObj = (JSONObject)JSONSerializer.Deserialize(txt);
-                            return jsonObj;
+                            return (JSONObject)JSONSerializer.Deserialize(txt);
                         }
                     }
                 }
@@ -114,8 +113,7 @@ namespace Sylarel.WebMaps
             UTF8Encoding utf8 = new UTF8Encoding();
             byte[] b = u.GetBytes(text);
 
-            string sResult = utf8.GetString(b, 0, b.Length);
-            return sResult;
+            return utf8.GetString(b, 0, b.Length);
         }
 
         public string ProjectionString

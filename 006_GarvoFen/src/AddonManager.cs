@@ -126,7 +126,7 @@ namespace GarvoFen
                     Container.UpdateFormModal(Container.AutoDock);
                     if (InternalShowIn)
                     {
-                        SetControlParent((Control)Container, Handle, true);
+                        SetControlParent(Container, Handle, true);
                     }
 
                     Container.FormKey = key;
@@ -182,21 +182,19 @@ namespace GarvoFen
             // Each FindWindowEx searches inside the previous result. If any level is missing, the
             // zero handle makes the remaining searches start from the desktop instead of the
             // parent.
-            IntPtr Handle = User32Lib.FindWindowEx(
+            return User32Lib.FindWindowEx(
                 User32Lib.FindWindowEx(User32Lib.FindWindowEx(
                 User32Lib.FindWindowEx(User32Lib.FindWindowEx(
                 User32Lib.FindWindowEx(User32Lib.FindWindow("QWidget", "Google Earth"), IntPtr.Zero, "QWidget", "widget"), IntPtr.Zero, "QWidget", "MainWindowHSplitter"), IntPtr.Zero, "QWidget", "CenterPanelVSplitter"), IntPtr.Zero, "QWidget", "CenterPanelFrame"), IntPtr.Zero, "QWidget", null), IntPtr.Zero, "QWidget", "Render Window");
-            return Handle;
 
         }
 
         private static IntPtr GetGEHandle2()
         {
-            IntPtr Handle = User32Lib.FindWindowEx(
+            return User32Lib.FindWindowEx(
                 User32Lib.FindWindowEx(User32Lib.FindWindowEx(
                 User32Lib.FindWindowEx(User32Lib.FindWindowEx(
                 User32Lib.FindWindow("QWidget", "Google Earth"), IntPtr.Zero, "QWidget", "qt_central_widget"), IntPtr.Zero, "QWidget", "MainWindowHSplitter"), IntPtr.Zero, "QWidget", "CenterPanelVSplitter"), IntPtr.Zero, "QWidget", "CenterPanelFrame"), IntPtr.Zero, "QWidget", "Render Window");
-            return Handle;
 
         }
 
@@ -232,21 +230,18 @@ namespace GarvoFen
 
         public static IntPtr GetSylarelMainFormHandleFromInt(int SylarelAppHandle)
         {
-            var Handle = GetSylarelMainFormHandleFromIntPtr(new IntPtr(SylarelAppHandle));
-            return Handle;
+            return GetSylarelMainFormHandleFromIntPtr(new IntPtr(SylarelAppHandle));
         }
 
         public static IntPtr GetSylarelMainFormHandleFromIntPtr(IntPtr SylarelAppHandle)
         {
-            IntPtr Param = SylarelAppHandle;
-
             IntPtr TSylarelForWindowsMainForm = User32Lib.FindWindow("TSylarelForWindowsMainForm", null);
             var AppPtr = User32Lib.GetWindowLongA(TSylarelForWindowsMainForm, -8);
             int Loop = 0;
             // Windows can list several main forms of the same class, one per running instance.
             // Each candidate's owner window (index -8, GWL_HWNDPARENT) is compared with the given
             // application handle until they match.
-            while (AppPtr != Param)
+            while (AppPtr != SylarelAppHandle)
             {
                 TSylarelForWindowsMainForm = User32Lib.FindWindowEx(IntPtr.Zero, TSylarelForWindowsMainForm, "TSylarelForWindowsMainForm", null);
                 AppPtr = User32Lib.GetWindowLongA(TSylarelForWindowsMainForm, -8);
@@ -264,15 +259,13 @@ namespace GarvoFen
 
         public static IntPtr GetSylarelMDIHandleFromInt(int SylarelAppHandle)
         {
-            var Handle = GetSylarelMDIHandleFromIntPtr(new IntPtr(SylarelAppHandle));
-            return Handle;
+            return GetSylarelMDIHandleFromIntPtr(new IntPtr(SylarelAppHandle));
         }
 
         public static IntPtr GetSylarelMDIHandleFromIntPtr(IntPtr SylarelAppHandle)
         {
             // This returns the MDIClient child of the matched main form, or zero if there is none.
-            var Handle = User32Lib.FindWindowEx(GetSylarelMainFormHandleFromIntPtr(SylarelAppHandle), IntPtr.Zero, "MDIClient", null);
-            return Handle;
+            return User32Lib.FindWindowEx(GetSylarelMainFormHandleFromIntPtr(SylarelAppHandle), IntPtr.Zero, "MDIClient", null);
         }
 
         public NCWebContent GetWebContentControl(string AppKey)
@@ -551,8 +544,7 @@ namespace GarvoFen
         /// </summary>
         public GisaraWebItem Clone()
         {
-            var ret = new GisaraWebItem(this.AppKey, this.Title, this.URL);
-            return ret;
+            return new GisaraWebItem(this.AppKey, this.Title, this.URL);
         }
 
         public string URL
@@ -648,15 +640,13 @@ namespace GarvoFen
             KeyBoardStruct MyKeyboardHookStruct = (KeyBoardStruct)Marshal.PtrToStructure(lParam, typeof(KeyBoardStruct));
             // The hook type constant is passed where CallNextHookEx expects a hook handle. The
             // struct read above is not used afterwards.
-            int Returned = CallNextHookEx((int)HookType.WH_KEYBOARD_LL, Code, wParam, lParam);
-            return Returned;
+            return CallNextHookEx((int)HookType.WH_KEYBOARD_LL, Code, wParam, lParam);
         }
 
         internal int fncHookMouse(int Code, IntPtr wParam, IntPtr lParam)
         {
             MSG Data = (MSG)Marshal.PtrToStructure(lParam, typeof(MSG));
-            int Returned = CallNextHookEx((int)HookType.WH_MOUSE_LL, Code, wParam, lParam);
-            return Returned;
+            return CallNextHookEx((int)HookType.WH_MOUSE_LL, Code, wParam, lParam);
         }
 
         // Private data

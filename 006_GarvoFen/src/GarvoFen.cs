@@ -18,8 +18,7 @@ namespace GarvoFen
         {
             get
             {
-                string SonucDeger = _AppKey;
-                return SonucDeger;
+                return _AppKey;
             }
             // The group name is the text before the first colon and is reset on every set. For
             // "MAP:Layer" it is "MAP"; without a colon it is empty.
@@ -36,8 +35,7 @@ namespace GarvoFen
         {
             get
             {
-                string SonucDeger = _ApplicationGroupName;
-                return SonucDeger;
+                return _ApplicationGroupName;
             }
         }
 
@@ -45,8 +43,7 @@ namespace GarvoFen
         {
             get
             {
-                string SonucDeger = _Title;
-                return SonucDeger;
+                return _Title;
             }
             set
             {
@@ -92,8 +89,7 @@ namespace GarvoFen
         /// </summary>
         public GisaraWebItem Clone()
         {
-            GisaraWebItem Sonuc = new GisaraWebItem(this.AppKey, this.Title, this.URL);
-            return Sonuc;
+            return new GisaraWebItem(this.AppKey, this.Title, this.URL);
         }
 
         internal NCWebContent InContentNetItemWeb
@@ -101,8 +97,7 @@ namespace GarvoFen
             get
             {
                 // Null when the hosting control is absent or is not an NCWebContent.
-                NCWebContent Sonuc = this.InContentNetItem as NCWebContent;
-                return Sonuc;
+                return this.InContentNetItem as NCWebContent;
             }
         }
 
@@ -110,8 +105,7 @@ namespace GarvoFen
         {
             get
             {
-                string SonucDeger = _URL;
-                return SonucDeger;
+                return _URL;
             }
             set
             {
@@ -123,8 +117,7 @@ namespace GarvoFen
         {
             get
             {
-                WebContentCommandCollection SonucDeger = _WebContentCommands;
-                return SonucDeger;
+                return _WebContentCommands;
             }
         }
     }

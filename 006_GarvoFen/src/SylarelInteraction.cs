@@ -55,7 +55,6 @@ namespace GarvoFen
         /// </summary>
         public SelectSylarelObjResult DrawInSylarel(Form VisibleForm, string SendKeys)
         {
-            SelectSylarelObjResult Sonuc;
             SelectSylarelObjResult SurveyResult = new SelectSylarelObjResult(this);
             NCMacro.NCPline MyPline = new NCMacro.NCPlineClass();
             try
@@ -77,9 +76,6 @@ namespace GarvoFen
                     SurveyResult.IsReady = true;
                     SurveyResult.SelPoly = MyPline;
                 }
-
-
-                Sonuc = SurveyResult;
             }
             finally
             {
@@ -89,7 +85,7 @@ namespace GarvoFen
 
                 Application.DoEvents();
             }
-            return Sonuc;
+            return SurveyResult;
         }
 
         public string GetObjectName(NCMacro.SylaRelObj sylarelObj)
@@ -186,8 +182,7 @@ namespace GarvoFen
             if (ForClosed && polyline.num > 1)
                 s += (s != string.Empty ? "|" : "") + polyline.get_Cor(0).y + ":" + polyline.get_Cor(0).x;
 
-            string SonucDeger = s;
-            return SonucDeger;
+            return s;
         }
 
         public string GetSpatialClass(NCMacro.SylaRelObj sylarelObj)
@@ -210,14 +205,13 @@ namespace GarvoFen
         /// </summary>
         public bool isClosedNCPline(NCMacro.NCPline polyline)
         {
-            bool SonucDeger =
+            return
                 polyline != null
                 && polyline.num > 1
                 &&
                 (
                 ((polyline.get_Cor(0).x == polyline.get_Cor(polyline.num - 1).x) && (polyline.get_Cor(0).y == polyline.get_Cor(polyline.num - 1).y))
                 );
-            return SonucDeger;
         }
 
         /// <summary>
@@ -225,8 +219,7 @@ namespace GarvoFen
         /// </summary>
         public bool isPointNCPline(NCMacro.NCPline polyline)
         {
-            bool SonucDeger = (polyline != null) && (polyline.num == 1);
-            return SonucDeger;
+            return (polyline != null) && (polyline.num == 1);
         }
 
         public void SylarelScreenRegen()
@@ -330,7 +323,6 @@ namespace GarvoFen
         /// </summary>
         public SelectSylarelObjResult SelectPoint(Form VisibleForm)
         {
-            SelectSylarelObjResult Sonuc;
             SelectSylarelObjResult SurveyResult = new SelectSylarelObjResult(this);
             NCMacro.NCCoor ms = new NCMacro.NCCoorClass();
             try
@@ -346,9 +338,6 @@ namespace GarvoFen
                     SurveyResult.IsReady = true;
                     SurveyResult.SelPoint = ms;
                 }
-
-
-                Sonuc = SurveyResult;
             }
             finally
             {
@@ -357,7 +346,7 @@ namespace GarvoFen
 
                 Application.DoEvents();
             }
-            return Sonuc;
+            return SurveyResult;
         }
 
         public void Zoom2SylarelObj(NCMacro.SylaRelObj sylarelObj, double expandEast, double expandNorth, bool regen)
@@ -422,8 +411,7 @@ namespace GarvoFen
 
             public string GetLiteString()
             {
-                string SonucDeger = GetLiteString(string.Empty);
-                return SonucDeger;
+                return GetLiteString(string.Empty);
             }
 
             /// <summary>
@@ -457,8 +445,7 @@ namespace GarvoFen
                     AppendVal = parserLite.ToString();
                 }
 
-                string SonucDeger = AppendVal;
-                return SonucDeger;
+                return AppendVal;
             }
 
             /// <summary>

@@ -34,26 +34,23 @@ namespace GarvoFen
         /// </summary>
         internal WebContentCommand Clone()
         {
-            var command = new WebContentCommand(CommandId, CommandUrl, Text, CommandExecuteParameters.ToString());
-            return command;
+            return new WebContentCommand(CommandId, CommandUrl, Text, CommandExecuteParameters.ToString());
         }
 
         public bool IsReady(string CurrentApplicationName, string CurrentFrameworkURL, string CurrentSessionId)
         {
             // A URL with no placeholders is always ready; each placeholder present needs its value
             // to be non-null and non-empty.
-            var b = (!RequeridSessionId || (RequeridSessionId && !string.IsNullOrEmpty(CurrentSessionId))) &&
+            return (!RequeridSessionId || (RequeridSessionId && !string.IsNullOrEmpty(CurrentSessionId))) &&
                     (!RequeridApplicationName || (RequeridApplicationName && !string.IsNullOrEmpty(CurrentApplicationName)))
                     && (!RequeridFrameworkUrl || (RequeridFrameworkUrl && !string.IsNullOrEmpty(CurrentFrameworkURL)));
-            return b;
         }
 
         public string ParentMenuPath
         {
             get
             {
-                var path = CommandExecuteParameters["Menu"];
-                return path;
+                return CommandExecuteParameters["Menu"];
             }
         }
 

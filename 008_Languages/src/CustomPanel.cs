@@ -19,10 +19,9 @@ namespace Languages
             using (LinearGradientBrush brush1 = new LinearGradientBrush(this.ClientRectangle, SystemColors.Control, Color.White, LinearGradientMode.Horizontal))
             using (GraphicsPath fill = RoundCorners(this.ClientRectangle, 5))
                 e.Graphics.FillPath(brush1, fill);
-            Rectangle rect1 = this.ClientRectangle;
             // Width and height shrink by one because a one-pixel pen drawn on the full rectangle
             // would put the right and bottom edges just outside the client area.
-            rect1 = new Rectangle(rect1.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+            Rectangle rect1 = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
             using (Pen pen = new Pen(SystemColors.ActiveBorder))
             using (GraphicsPath border = RoundCorners(rect1, 5))
                 e.Graphics.DrawPath(pen, border);

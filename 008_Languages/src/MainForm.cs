@@ -969,10 +969,7 @@ namespace Languages
             indx.TargetObject = new CodeVariableReferenceExpression("exportedTypes");
             indx.Indices.Add(vre);
             op = new CodeBinaryOperatorExpression();
-            CodeIndexerExpression temp2 = indx;
-            string name2;
-            name2 = "GetInterface";
-            op.Left = new CodeMethodInvokeExpression(temp2, name2, new CodePrimitiveExpression(Properties.Settings.Default.InterfaceName));
+            op.Left = new CodeMethodInvokeExpression(indx, "GetInterface", new CodePrimitiveExpression(Properties.Settings.Default.InterfaceName));
             op.Right = new CodePrimitiveExpression(null);
             op.Operator = CodeBinaryOperatorType.IdentityInequality;
             CodeTryCatchFinallyStatement tcfs = new CodeTryCatchFinallyStatement();
