@@ -38,7 +38,7 @@ namespace Tests
 
         private void Click(NCWebContent web, string commandId)
         {
-            ToolStripItem item = web.ToolbasCommands[commandId].TagOwner;
+            ToolStripItem item = web.ToolbarCommands[commandId].TagOwner;
             web.Invoke(new MethodInvoker(item.PerformClick));
         }
 

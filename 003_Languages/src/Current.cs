@@ -18,13 +18,13 @@ namespace Languages
                 {
                     // Scans on every call while no default has been found; if no language reports
                     // IsDefault, this getter keeps returning null.
-                    List<ILanguage> a = GetLanguages();
-                    for (int i = 0; i < a.Count; i++)
+                    List<ILanguage> languages = GetLanguages();
+                    for (int i = 0; i < languages.Count; i++)
                     {
-                        if (a[i].IsDefault)
+                        if (languages[i].IsDefault)
                         {
                             // The first default in assembly type order wins if several claim it.
-                            _Language = a[i];
+                            _Language = languages[i];
                             return _Language;
                         }
                     }
@@ -43,7 +43,7 @@ namespace Languages
         /// </summary>
         public static List<ILanguage> GetLanguages()
         {
-            List<ILanguage> a = new List<ILanguage>();
+            List<ILanguage> languages = new List<ILanguage>();
             Type[] types = Assembly.GetExecutingAssembly().GetExportedTypes();
             foreach (Type oType in types)
             {
@@ -60,7 +60,7 @@ namespace Languages
 
                         if (output != null)
                         {
-                            a.Add(output);
+                            languages.Add(output);
                         }
                     }
                     catch (Exception)
@@ -68,7 +68,7 @@ namespace Languages
                     }
                 }
             }
-            return a;
+            return languages;
         }
     }
 }

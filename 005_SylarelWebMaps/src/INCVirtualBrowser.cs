@@ -286,20 +286,20 @@ namespace Sylarel.WebMaps
             tw.WriteLine("Sayisi=4");
             tw.WriteLine("RasterPY1=0.000000000000000");
             tw.WriteLine("RasterPX1=0.000000000000000");
-            tw.WriteLine("HaritaPY1=" + f_e(clly));
-            tw.WriteLine("HaritaPX1=" + f_e(cllx));
+            tw.WriteLine("HaritaPY1=" + FormatNumber(clly));
+            tw.WriteLine("HaritaPX1=" + FormatNumber(cllx));
             tw.WriteLine("RasterPY2=0.000000000000000");
-            tw.WriteLine("RasterPX2=" + f_e(height));
-            tw.WriteLine("HaritaPY2=" + f_e(clly));
-            tw.WriteLine("HaritaPX2=" + f_e(curx));
-            tw.WriteLine("RasterPY3=" + f_e(width));
-            tw.WriteLine("RasterPX3=" + f_e(height));
-            tw.WriteLine("HaritaPY3=" + f_e(cury));
-            tw.WriteLine("HaritaPX3=" + f_e(curx));
-            tw.WriteLine("RasterPY4=" + f_e(width));
+            tw.WriteLine("RasterPX2=" + FormatNumber(height));
+            tw.WriteLine("HaritaPY2=" + FormatNumber(clly));
+            tw.WriteLine("HaritaPX2=" + FormatNumber(curx));
+            tw.WriteLine("RasterPY3=" + FormatNumber(width));
+            tw.WriteLine("RasterPX3=" + FormatNumber(height));
+            tw.WriteLine("HaritaPY3=" + FormatNumber(cury));
+            tw.WriteLine("HaritaPX3=" + FormatNumber(curx));
+            tw.WriteLine("RasterPY4=" + FormatNumber(width));
             tw.WriteLine("RasterPX4=0.000000000000000");
-            tw.WriteLine("HaritaPY4=" + f_e(cury));
-            tw.WriteLine("HaritaPX4=" + f_e(cllx));
+            tw.WriteLine("HaritaPY4=" + FormatNumber(cury));
+            tw.WriteLine("HaritaPX4=" + FormatNumber(cllx));
             tw.WriteLine("[ProjectionParams]");
             tw.WriteLine("Ver=1");
             tw.WriteLine("Projeksiyon=" + projection.ToString());
@@ -329,7 +329,7 @@ namespace Sylarel.WebMaps
         /// <summary>
         /// Writes the number with 15 fixed decimals and a dot, whatever the culture.
         /// </summary>
-        private static string f_e(object s)
+        private static string FormatNumber(object s)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0:0.000000000000000}", s);
         }

@@ -33,7 +33,7 @@ namespace GarvoFen
 
         public delegate void GisaraItemAddedEventHanlder(object sender, GisaraItem Item);
         private IntPtr _TempAppPtr = IntPtr.Zero;
-        private GisaraItemAddedEventHanlder d;
+        private GisaraItemAddedEventHanlder _OnItemAdded;
 
         public event GisaraItemAddedEventHanlder OnItemAdded
         {
@@ -42,12 +42,12 @@ namespace GarvoFen
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                d = (GisaraItemAddedEventHanlder)System.Delegate.Combine(d, value);
+                _OnItemAdded = (GisaraItemAddedEventHanlder)System.Delegate.Combine(_OnItemAdded, value);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                d = (GisaraItemAddedEventHanlder)System.Delegate.Remove(d, value);
+                _OnItemAdded = (GisaraItemAddedEventHanlder)System.Delegate.Remove(_OnItemAdded, value);
             }
         }
 
@@ -283,9 +283,9 @@ namespace GarvoFen
         {
             // The delegate is read and invoked without the accessor lock. Handlers run on the
             // calling STA thread.
-            if (d != null)
+            if (_OnItemAdded != null)
             {
-                d(this, Item);
+                _OnItemAdded(this, Item);
             }
         }
 

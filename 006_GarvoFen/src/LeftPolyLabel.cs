@@ -23,19 +23,19 @@ namespace GarvoFen
                      | ControlStyles.DoubleBuffer, true);
         }
 
-        private event AddonManager.GisaraItemAddedEventHanlder OnItemClickEvent;
+        private event AddonManager.GisaraItemAddedEventHanlder OnActiveItemClickEvent;
 
         public event AddonManager.GisaraItemAddedEventHanlder OnActiveItemClick
         {
-            add { OnItemClickEvent += value; }
-            remove { OnItemClickEvent -= value; }
+            add { OnActiveItemClickEvent += value; }
+            remove { OnActiveItemClickEvent -= value; }
         }
 
-        private event AddonManager.GisaraItemAddedEventHanlder OnClickEvent;
+        private event AddonManager.GisaraItemAddedEventHanlder OnItemClickEvent;
         public event AddonManager.GisaraItemAddedEventHanlder OnItemClick
         {
-            add { OnClickEvent += value; }
-            remove { OnClickEvent -= value; }
+            add { OnItemClickEvent += value; }
+            remove { OnItemClickEvent -= value; }
         }
 
         private event AddonManager.GisaraItemAddedEventHanlder OnRightClickEvent;
@@ -184,7 +184,7 @@ namespace GarvoFen
         protected override void OnMouseClick(MouseEventArgs e)
         {
             // Skips the hit test when nobody listens.
-            if (OnClickEvent != null || OnItemClickEvent != null || OnRightClickEvent != null)
+            if (OnItemClickEvent != null || OnActiveItemClickEvent != null || OnRightClickEvent != null)
             {
                 var ci = ContainPoint(e.Location);
                 if (e.Button == MouseButtons.Left)
@@ -193,14 +193,14 @@ namespace GarvoFen
                     // OnActiveItemClick.
                     if (ci != null && ci.AppKey != GisaraContentItems.CurrentAppKey)
                     {
-                        if (OnClickEvent != null)
+                        if (OnItemClickEvent != null)
                         {
-                            OnClickEvent(this, ci);
+                            OnItemClickEvent(this, ci);
                         }
                     }
-                    else if (ci != null && ci.AppKey == GisaraContentItems.CurrentAppKey && OnItemClickEvent != null)
+                    else if (ci != null && ci.AppKey == GisaraContentItems.CurrentAppKey && OnActiveItemClickEvent != null)
                     {
-                        OnItemClickEvent(this, ci);
+                        OnActiveItemClickEvent(this, ci);
                     }
                 }
                 else if (e.Button == MouseButtons.Right && ci != null)
@@ -217,7 +217,7 @@ namespace GarvoFen
         protected override void OnPaint(PaintEventArgs e)
         {
             if (GisaraContentItems != null)
-                paintNowTest(e.Graphics);
+                PaintItems(e.Graphics);
             base.OnPaint(e);
         }
 
@@ -229,7 +229,7 @@ namespace GarvoFen
             using (Graphics g = CreateGraphics())
             {
                 g.Clear(BackColor);
-                paintNowTest(g);
+                PaintItems(g);
             }
         }
 
@@ -237,7 +237,7 @@ namespace GarvoFen
         /// The current tab is drawn last so it overlaps its neighbours. With no items, path becomes
         /// null and Region and Height are left as they were.
         /// </summary>
-        private void paintNowTest(Graphics g)
+        private void PaintItems(Graphics g)
         {
             if (GisaraContentItems.Count == 0)
                 path = null;

@@ -26,7 +26,7 @@ namespace GarvoFen
 
         private System.ComponentModel.IContainer components = null;
 
-        internal WebContentCommandCollection ToolbasCommands = new WebContentCommandCollection();
+        internal WebContentCommandCollection ToolbarCommands = new WebContentCommandCollection();
 
         private System.Windows.Forms.ToolStrip toolStrip1;
 
@@ -324,9 +324,9 @@ namespace GarvoFen
             }
             catch
             {
-                string dd = this.webBrowser1.Url.ToString();
-                int index = dd.LastIndexOf("/");
-                DownloadUrl = dd.Substring(0, index).TrimEnd(new char[] { '/' }) + "/" + DownloadUrl;
+                string currentUrl = this.webBrowser1.Url.ToString();
+                int index = currentUrl.LastIndexOf("/");
+                DownloadUrl = currentUrl.Substring(0, index).TrimEnd(new char[] { '/' }) + "/" + DownloadUrl;
             }
 
             argForm.DownloadWebSiteUrl = DownloadUrl;
@@ -356,9 +356,9 @@ namespace GarvoFen
             }
             catch
             {
-                string dd = this.webBrowser1.Url.ToString();
-                int index = dd.LastIndexOf("/");
-                URL = dd.Substring(0, index).TrimEnd(new char[] { '/' }) + "/" + URL;
+                string currentUrl = this.webBrowser1.Url.ToString();
+                int index = currentUrl.LastIndexOf("/");
+                URL = currentUrl.Substring(0, index).TrimEnd(new char[] { '/' }) + "/" + URL;
             }
 
             ww.WebContentForm.NavigateURL(URL);
@@ -394,11 +394,11 @@ namespace GarvoFen
                 RunAddRemoveWebCommand d = new RunAddRemoveWebCommand(AddCommand);
                 return (bool)this.Invoke(d, new object[] { Command });
             }
-            if (ToolbasCommands.ContainsKey(Command.CommandId))
+            if (ToolbarCommands.ContainsKey(Command.CommandId))
             {
                 return false;
             }
-            ToolbasCommands.Add(Command);
+            ToolbarCommands.Add(Command);
             return AddCommandToToolbar(Command);
         }
 
@@ -428,7 +428,7 @@ namespace GarvoFen
                 return (bool)this.Invoke(d, new object[] { Command });
             }
 
-            ToolStripItemCollection toolSrtipItem = this.toolStrip1.Items;
+            ToolStripItemCollection toolStripItems = this.toolStrip1.Items;
 
             bool IsMenu = false;
             if (!string.IsNullOrEmpty(Command.ParentMenuPath))
@@ -437,18 +437,18 @@ namespace GarvoFen
                 for (int ix = 0; ix < menuItems.Length; ix++)
                 {
                     string mname = menuItems[ix];
-                    ToolStripItem[] menu = toolSrtipItem.Find(mname, false);
+                    ToolStripItem[] menu = toolStripItems.Find(mname, false);
                     if (menu != null && menu.Length > 0)
                     {
-                        toolSrtipItem = (menu[0] as ToolStripMenuItem).DropDownItems;
+                        toolStripItems = (menu[0] as ToolStripMenuItem).DropDownItems;
                     }
                     else
                     {
                         ToolStripMenuItem newMenu = new ToolStripMenuItem();
                         newMenu.Text = mname;
                         newMenu.Name = mname;
-                        toolSrtipItem.Add(newMenu);
-                        toolSrtipItem = newMenu.DropDownItems;
+                        toolStripItems.Add(newMenu);
+                        toolStripItems = newMenu.DropDownItems;
                     }
                     IsMenu = true;
                 }
@@ -463,7 +463,7 @@ namespace GarvoFen
             {
                 newItem = new ToolStripButton(Command.Text);
             }
-            toolSrtipItem.Add(newItem);
+            toolStripItems.Add(newItem);
             newItem.Tag = Command;
             Command.TagOwner = newItem;
             newItem.Click += new EventHandler(item_Click);
@@ -721,13 +721,13 @@ namespace GarvoFen
                 OnDocumentCompleted(this, EventArgs.Empty);
             }
 
-            if (this.ToolbasCommands != null && this.ToolbasCommands.Count > 0)
+            if (this.ToolbarCommands != null && this.ToolbarCommands.Count > 0)
             {
                 //Document handle olana kadar Enabled özellikeri görünmeyen butonlarda enabled olmuyordu, bu nedenle ikinci bir kez kontrol ediliyor.
                 string applicationName = this.GetCurrentApplicationNameFromFramworkPage();
                 string rootUrl = this.GetCurrentRootURLNameFromFramworkPage();
                 string sessionId = this.GetCurrentSessionIdFromFramworkPage();
-                foreach (WebContentCommand command in this.ToolbasCommands.Values)
+                foreach (WebContentCommand command in this.ToolbarCommands.Values)
                 {
                     command.TagOwner.Enabled = command.IsReady(applicationName, rootUrl, sessionId);
                 }

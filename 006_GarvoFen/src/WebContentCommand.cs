@@ -93,8 +93,8 @@ namespace GarvoFen
         }
         internal void AddUpdateCloneCommandRange(WebContentCommandCollection webContentCommandCollection)
         {
-            foreach (var pair in webContentCommandCollection.Values)
-                AddUpdateCloneCommand(pair);
+            foreach (var command in webContentCommandCollection.Values)
+                AddUpdateCloneCommand(command);
         }
     }
 }
