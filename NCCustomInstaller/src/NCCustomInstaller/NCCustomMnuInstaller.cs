@@ -15,24 +15,24 @@ namespace NCCustomInstaller
             base.Install(stateSaver);
             string installDir = Context.Parameters["INSTALLDIR"];
 
-            string lastnetcaddir = "";
+            string lastSylarelPath = "";
             Microsoft.Win32.RegistryKey oKey;
             try
             {
                 // Any missing key or value throws here, so the catch writes a default path under
                 // HKCU and uses that instead.
-                lastnetcaddir = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Sylarel").OpenSubKey("Sylarel").GetValue("LastSylarelPath").ToString();
+                lastSylarelPath = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Sylarel").OpenSubKey("Sylarel").GetValue("LastSylarelPath").ToString();
             }catch{
                 // CreateSubKey opens the key if it already exists, so a repeat install reuses it
                 // rather than failing.
                 oKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Sylarel");
                 oKey.SetValue("LastSylarelPath","c:\\Sylarel");
-                lastnetcaddir = oKey.GetValue("LastSylarelPath").ToString();
+                lastSylarelPath = oKey.GetValue("LastSylarelPath").ToString();
             }
 
             // The parser takes the parent folder of this path, so with the default "c:\Sylarel"
             // the menu file lands under "c:\MODUL\NCMACRO".
-            Sylarel.WebLayers.NCMnuParser Appender = new Sylarel.WebLayers.NCMnuParser(lastnetcaddir);
+            Sylarel.WebLayers.NCMnuParser Appender = new Sylarel.WebLayers.NCMnuParser(lastSylarelPath);
             if (!Appender.NCError)
             {
                 // installDir is joined with no separator, so the INSTALLDIR parameter must already
@@ -50,21 +50,21 @@ namespace NCCustomInstaller
             base.Uninstall(savedState);
             string installDir = Context.Parameters["INSTALLDIR"];
 
-            string lastnetcaddir = "";
+            string lastSylarelPath = "";
             Microsoft.Win32.RegistryKey oKey;
             try
             {
                 // Same lookup as Install, so both steps resolve the same menu file path.
-                lastnetcaddir = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Sylarel").OpenSubKey("Sylarel").GetValue("LastSylarelPath").ToString();
+                lastSylarelPath = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Sylarel").OpenSubKey("Sylarel").GetValue("LastSylarelPath").ToString();
             }
             catch
             {
                 oKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Sylarel");
                 oKey.SetValue("LastSylarelPath", "c:\\Sylarel");
-                lastnetcaddir = oKey.GetValue("LastSylarelPath").ToString();
+                lastSylarelPath = oKey.GetValue("LastSylarelPath").ToString();
             }
 
-            Sylarel.WebLayers.NCMnuParser Appender = new Sylarel.WebLayers.NCMnuParser(lastnetcaddir);
+            Sylarel.WebLayers.NCMnuParser Appender = new Sylarel.WebLayers.NCMnuParser(lastSylarelPath);
             if (!Appender.NCError)
             {
                 Appender.DeleteMnuFile();
